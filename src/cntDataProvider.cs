@@ -13,8 +13,6 @@ namespace QueryBuilder
 	{
 		#region Fields
 
-		private Button btnOK;
-		private Button btnCancel;
 		private int nextTop = 12;
 
 		#endregion
@@ -24,19 +22,34 @@ namespace QueryBuilder
 		protected cntDataProvider()
 		{
 			this.Size = new Size(559, 528);
-			this.btnOK = new Button();
-			this.btnCancel = new Button();
-			this.btnOK.Anchor = this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.btnOK.Location = new Point(390, 490);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.Text = "OK";
-			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			this.btnCancel.Location = new Point(475, 490);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Text = "Cancel";
-			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.btnCancel);
+			AddButton(this, "btnOK", "OK", 390, new EventHandler(this.btnOK_Click));
+			AddButton(this, "btnCancel", "Cancel", 475, new EventHandler(this.btnCancel_Click));
+		}
+
+		/// <summary>
+		/// Adds a button at the bottom right of a step's screen.
+		/// </summary>
+		internal static void AddButton(Control screen, string name, string text, int left, EventHandler click)
+		{
+			Button button = new Button();
+			button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			button.Location = new Point(left, 490);
+			button.Name = name;
+			button.Text = text;
+			button.Click += click;
+			screen.Controls.Add(button);
+		}
+
+		/// <summary>
+		/// Adds a caption at the left of a screen's row.
+		/// </summary>
+		internal static void AddCaption(Control screen, string caption, int top)
+		{
+			Label label = new Label();
+			label.AutoSize = true;
+			label.Location = new Point(12, top + 3);
+			label.Text = caption;
+			screen.Controls.Add(label);
 		}
 
 		/// <summary>
@@ -49,13 +62,9 @@ namespace QueryBuilder
 		/// </summary>
 		protected T AddField<T>(string caption, T control) where T : Control
 		{
-			Label label = new Label();
-			label.AutoSize = true;
-			label.Location = new Point(12, nextTop + 3);
-			label.Text = caption;
+			AddCaption(this, caption, nextTop);
 			control.Location = new Point(160, nextTop);
 			control.Width = 380;
-			this.Controls.Add(label);
 			this.Controls.Add(control);
 			nextTop += 30;
 			return control;

@@ -13,8 +13,6 @@ namespace QueryBuilder
 		#region Fields
 
 		private static readonly string[] captions = { "SQL Server", "SQL Server database file", "Microsoft Access", "Microsoft Excel", "ODBC", "Oracle" };
-		private Button btnNext;
-		private Button btnCancel;
 
 		#endregion
 
@@ -34,19 +32,8 @@ namespace QueryBuilder
 				rdoType.Text = captions[i];
 				this.Controls.Add(rdoType);
 			}
-			this.btnNext = new Button();
-			this.btnCancel = new Button();
-			this.btnNext.Anchor = this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.btnNext.Location = new Point(390, 490);
-			this.btnNext.Name = "btnNext";
-			this.btnNext.Text = "Next >";
-			this.btnNext.Click += new EventHandler(this.btnNext_Click);
-			this.btnCancel.Location = new Point(475, 490);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Text = "Cancel";
-			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-			this.Controls.Add(this.btnNext);
-			this.Controls.Add(this.btnCancel);
+			cntDataProvider.AddButton(this, "btnNext", "Next >", 390, new EventHandler(this.btnNext_Click));
+			cntDataProvider.AddButton(this, "btnCancel", "Cancel", 475, new EventHandler(this.btnCancel_Click));
 		}
 
 		/// <summary>

@@ -25,8 +25,6 @@ namespace QueryBuilder
 		private TextBox txtQuery;
 		private TextBox txtQueryName;
 		private Label lblError;
-		private Button btnOK;
-		private Button btnCancel;
 
 		#endregion
 
@@ -70,26 +68,24 @@ namespace QueryBuilder
 			this.txtQuery = new TextBox();
 			this.txtQueryName = new TextBox();
 			this.lblError = new Label();
-			this.btnOK = new Button();
-			this.btnCancel = new Button();
-			AddCaption("Table:", 12);
+			cntDataProvider.AddCaption(this, "Table:", 12);
 			this.cboTable.Location = new Point(100, 12);
 			this.cboTable.Name = "cboTable";
 			this.cboTable.Width = 440;
 			this.cboTable.TextChanged += new EventHandler(this.cboTable_TextChanged);
-			AddCaption("Columns:", 42);
+			cntDataProvider.AddCaption(this, "Columns:", 42);
 			this.clbColumns.CheckOnClick = true;
 			this.clbColumns.Location = new Point(100, 42);
 			this.clbColumns.Name = "clbColumns";
 			this.clbColumns.Size = new Size(440, 200);
 			this.clbColumns.ItemCheck += new ItemCheckEventHandler(this.clbColumns_ItemCheck);
-			AddCaption("Query:", 252);
+			cntDataProvider.AddCaption(this, "Query:", 252);
 			this.txtQuery.Location = new Point(100, 252);
 			this.txtQuery.Multiline = true;
 			this.txtQuery.Name = "txtQuery";
 			this.txtQuery.ScrollBars = ScrollBars.Vertical;
 			this.txtQuery.Size = new Size(440, 150);
-			AddCaption("Query name:", 412);
+			cntDataProvider.AddCaption(this, "Query name:", 412);
 			this.txtQueryName.Location = new Point(100, 412);
 			this.txtQueryName.Name = "txtQueryName";
 			this.txtQueryName.Width = 440;
@@ -97,25 +93,9 @@ namespace QueryBuilder
 			this.lblError.Location = new Point(12, 442);
 			this.lblError.Name = "lblError";
 			this.lblError.Size = new Size(528, 40);
-			this.btnOK.Anchor = this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.btnOK.Location = new Point(390, 490);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.Text = "OK";
-			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			this.btnCancel.Location = new Point(475, 490);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Text = "Cancel";
-			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-			this.Controls.AddRange(new Control[] { this.cboTable, this.clbColumns, this.txtQuery, this.txtQueryName, this.lblError, this.btnOK, this.btnCancel });
-		}
-
-		private void AddCaption(string caption, int top)
-		{
-			Label label = new Label();
-			label.AutoSize = true;
-			label.Location = new Point(12, top + 3);
-			label.Text = caption;
-			this.Controls.Add(label);
+			this.Controls.AddRange(new Control[] { this.cboTable, this.clbColumns, this.txtQuery, this.txtQueryName, this.lblError });
+			cntDataProvider.AddButton(this, "btnOK", "OK", 390, new EventHandler(this.btnOK_Click));
+			cntDataProvider.AddButton(this, "btnCancel", "Cancel", 475, new EventHandler(this.btnCancel_Click));
 		}
 
 		/// <summary>

@@ -39,6 +39,16 @@ namespace QueryBuilder.Tests
 			((Button)screen.Controls[button]).PerformClick();
 		}
 
+		private static Control OpenDialog(string connectionString, string query)
+		{
+			dlgQueryBuilder dialog = new dlgQueryBuilder();
+			dialog.ConnectionString = connectionString;
+			dialog.DbProvider = DBProviders.ODBC;
+			dialog.QueryString = query;
+			dialog.Show();
+			return dialog.Controls["cntQueryBuilder1"];
+		}
+
 		private frmMain Open(DBTypes type, bool specifyQuery)
 		{
 			frmMain form = new frmMain(this);
@@ -115,12 +125,8 @@ namespace QueryBuilder.Tests
 		[Fact]
 		public void DialogEditsTheCallersQuery()
 		{
-			dlgQueryBuilder dialog = new dlgQueryBuilder();
-			dialog.ConnectionString = "Dsn=QbTest";
-			dialog.DbProvider = DBProviders.ODBC;
-			dialog.QueryString = "SELECT name FROM customers";
-			dialog.Show();
-			Control builder = dialog.Controls["cntQueryBuilder1"];
+			Control builder = OpenDialog("Dsn=QbTest", "SELECT name FROM customers");
+			dlgQueryBuilder dialog = (dlgQueryBuilder)builder.Parent;
 			Assert.Equal("SELECT name FROM customers", builder.Controls["txtQuery"].Text);
 			builder.Controls["txtQueryName"].Text = "Names";
 			Click(builder, "btnOK");
@@ -132,15 +138,11 @@ namespace QueryBuilder.Tests
 		[Fact]
 		public void UnknownDsnIsShownAsError()
 		{
-			dlgQueryBuilder dialog = new dlgQueryBuilder();
-			dialog.ConnectionString = "Dsn=NoSuchDsn";
-			dialog.DbProvider = DBProviders.ODBC;
-			dialog.Show();
-			Control builder = dialog.Controls["cntQueryBuilder1"];
+			Control builder = OpenDialog("Dsn=NoSuchDsn", string.Empty);
 			builder.Controls["cboTable"].Text = "customers";
 			Assert.Empty(((CheckedListBox)builder.Controls["clbColumns"]).Items);
 			Assert.Contains("IM002", builder.Controls["lblError"].Text);
-			dialog.Close();
+			builder.FindForm().Close();
 		}
 	}
 }
